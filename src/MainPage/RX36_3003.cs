@@ -128,6 +128,7 @@ namespace MainPage
                 e.Cancel = true;
                 ProgramMsg.Items.Insert(0, "韌體更新中,無法關閉!");
             }
+            else
             // File.Delete does not throw when the file is absent. Only a locked or protected file
             // reaches the catch.
             try
@@ -597,7 +598,7 @@ namespace MainPage
 
         private void RX36_3003_MouseEnter(object sender, MouseEventArgs e)
         {
-            
+            FWWrite.Focus();
         }
 
         private void RX36_3003_MouseEnter(object sender, EventArgs e)

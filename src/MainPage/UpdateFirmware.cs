@@ -68,11 +68,10 @@ namespace MainPage
         internal static String[] UpFirmwarePArr = { "20111024" };
         internal static String[] UpFirmwareNArr = { "SN8F2271B", "SN8F2288", "SN8F2255B" };
         /// <summary>
-        /// Holds 30 messages, so valid indexes run 0 to 29. Index 0 is empty. Only indexes 25 and
-        /// 28 hold the success text; every other index shows the failure prompt.
+        /// Holds 29 messages, so valid indexes run 0 to 28. Only indexes 24 and 27 hold the
+        /// success text; every other index shows the failure prompt.
         /// </summary>
-        internal static String[] FWERRCODE = { ""
-                                        , "Update Fail,Please unplug and plug your device!!"
+        internal static String[] FWERRCODE = { "Update Fail,Please unplug and plug your device!!"
                                         , "Update Fail,Please unplug and plug your device!!"
                                         , "Update Fail,Please unplug and plug your device!!"
                                         , "Update Fail,Please unplug and plug your device!!"
