@@ -27,4 +27,7 @@ test: build
 start: build
 	cd src/MainPage/bin/Debug/net48 && HID_DEVICE_LIST=$(CURDIR)/stubs/devices.txt xvfb-run -a ./MainPage MainPage.exe
 
-.PHONY: build stubs test start
+example: build
+	xvfb-run -a mono examples/TrackBarExample/bin/Debug/net48/TrackBarExample.exe
+
+.PHONY: build stubs test start example
