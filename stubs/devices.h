@@ -30,7 +30,8 @@ static int read_devices(struct device *devices)
         int used, at;
         if (line[0] == '#' || sscanf(line, "%x %x %x%n", &vid, &pid, &version, &at) != 3)
             continue;
-        d->vid = vid; d->pid = pid; d->version = version; d->length = 0;
+        memset(d, 0, sizeof *d);
+        d->vid = vid; d->pid = pid; d->version = version;
         while (d->length < MAX_REPORT && sscanf(line + at, "%x%n", &byte, &used) == 1) {
             d->answer[d->length++] = byte;
             at += used;

@@ -2,7 +2,7 @@
  * Functions calls. It counts the devices of the HID stand-in's list (devices.h), keeps what it is
  * given, and advances the work a step each time its position is read. At 100 it writes the image
  * it received to "<list>.image" and reports 24 (success). Failure codes: 1 no password, 2 no image,
- * 3 no matching device (also when the device leaves the list during the work). */
+ * 3 no matching device (also when the device being flashed leaves the list during the work). */
 #include <stdint.h>
 #include "devices.h"
 
@@ -14,6 +14,7 @@ static unsigned short vendor, product;
 static unsigned char *image;
 static unsigned short image_length;
 static int device_number, position, working, finished, code;
+static struct device flashing;
 
 static int set_string(char *field, const char *value)
 {
@@ -37,13 +38,33 @@ int SnxISP_LoadBuffer(const unsigned char *buffer, unsigned short length)
     return image != NULL;
 }
 
-int SnxISP_GetDevNum(unsigned short vid, unsigned short pid)
+/* Counts the devices that carry vid and pid; copies the one numbered number, when there is one,
+ * into found. */
+static int count_devices(unsigned short vid, unsigned short pid, int number, struct device *found)
 {
     struct device devices[MAX_DEVICES];
     int count = read_devices(devices), matching = 0, i;
-    for (i = 0; i < count; i++)
-        matching += devices[i].vid == vid && devices[i].pid == pid;
+    for (i = 0; i < count; i++) {
+        if (devices[i].vid != vid || devices[i].pid != pid)
+            continue;
+        if (found && matching == number)
+            *found = devices[i];
+        matching++;
+    }
     return matching;
+}
+
+int SnxISP_GetDevNum(unsigned short vid, unsigned short pid) { return count_devices(vid, pid, -1, NULL); }
+
+/* Whether the device being flashed is still in the list. */
+static int still_there(void)
+{
+    struct device devices[MAX_DEVICES];
+    int count = read_devices(devices), i;
+    for (i = 0; i < count; i++)
+        if (memcmp(&devices[i], &flashing, sizeof flashing) == 0)
+            return 1;
+    return 0;
 }
 
 static void finish(int result)
@@ -61,7 +82,7 @@ unsigned short SnxISP_StartISP(void)
         finish(1);
     else if (!image)
         finish(2);
-    else if (device_number < 0 || SnxISP_GetDevNum(vendor, product) <= device_number)
+    else if (device_number < 0 || count_devices(vendor, product, device_number, &flashing) <= device_number)
         finish(3);
     else
         working = 1;
@@ -73,7 +94,7 @@ unsigned short SnxISP_GetISPProcessPos(void)
     FILE *out;
     if (!working)
         return position;
-    if (SnxISP_GetDevNum(vendor, product) <= device_number) {
+    if (!still_there()) {
         finish(3);
         return position;
     }

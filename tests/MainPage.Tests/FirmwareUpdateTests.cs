@@ -62,7 +62,7 @@ namespace MainPage.Tests
         [Fact]
         public void UnpluggingDuringTheUpdateFailsAndCloseWaitsForIt()
         {
-            string list = Plug(NeedsUpdate);
+            string list = Plug(NeedsUpdate, UpToDate);
             using (RX36_3003 window = Open())
             {
                 Find<Button>(window, "FWWrite").PerformClick();
@@ -73,13 +73,14 @@ namespace MainPage.Tests
                 Assert.Equal("韌體更新中,無法關閉!", Messages(window)[0]);
                 Assert.True(File.Exists(Functions.FWfilePath) && File.Exists(Define.ISPDLL));
 
-                File.WriteAllText(list, "");
+                // The other mouse, of the same VID and PID, stays.
+                File.WriteAllLines(list, new[] { UpToDate });
                 DevicesChanged(window);
                 Assert.True(Until(() => !Timer(window, "ISP").Enabled));
                 Assert.Equal(Failure, Messages(window)[0]);
                 Assert.True(window.Visible);
                 // No rescan while the update ran.
-                Assert.Single(Find<ComboBox>(window, "DevicePName").Items);
+                Assert.Equal(2, Find<ComboBox>(window, "DevicePName").Items.Count);
 
                 window.Close();
                 Assert.False(window.Visible);
