@@ -1,5 +1,5 @@
 /* Stand-in for the vendor's ISP library QuasatiaUpdate.dll: only the SnxISP_* functions that
- * Functions calls. It counts the devices of the HID stand-in's list (devices.h), keeps what it is
+ * Functions calls. It finds the device in the HID stand-in's list (devices.h), keeps what it is
  * given, and advances the work a step each time its position is read. At 100 it writes the image
  * it received to "<list>.image" and reports 24 (success). Failure codes: 1 no password, 2 no image,
  * 3 no matching device (also when the device being flashed leaves the list during the work). */
@@ -38,23 +38,20 @@ int SnxISP_LoadBuffer(const unsigned char *buffer, unsigned short length)
     return image != NULL;
 }
 
-/* Counts the devices that carry vid and pid; copies the one numbered number, when there is one,
- * into found. */
-static int count_devices(unsigned short vid, unsigned short pid, int number, struct device *found)
+/* Copies the device numbered number among those that carry vendor and product into flashing;
+ * returns how many carry them. */
+static int find_device(int number)
 {
     struct device devices[MAX_DEVICES];
     int count = read_devices(devices), matching = 0, i;
     for (i = 0; i < count; i++) {
-        if (devices[i].vid != vid || devices[i].pid != pid)
+        if (devices[i].vid != vendor || devices[i].pid != product)
             continue;
-        if (found && matching == number)
-            *found = devices[i];
-        matching++;
+        if (matching++ == number)
+            flashing = devices[i];
     }
     return matching;
 }
-
-int SnxISP_GetDevNum(unsigned short vid, unsigned short pid) { return count_devices(vid, pid, -1, NULL); }
 
 /* Whether the device being flashed is still in the list. */
 static int still_there(void)
@@ -82,7 +79,7 @@ unsigned short SnxISP_StartISP(void)
         finish(1);
     else if (!image)
         finish(2);
-    else if (device_number < 0 || count_devices(vendor, product, device_number, &flashing) <= device_number)
+    else if (find_device(device_number) <= device_number)
         finish(3);
     else
         working = 1;

@@ -130,7 +130,7 @@ namespace MainPage
         {
             String id = String.Format("vid_{0:x4}&pid_{1:x4}", VID, PID);
             int number = 0;
-            for (int i = 0; i < index && i < HIDFunction.DevicePaths.Count; i++)
+            for (int i = 0; i < index; i++)
             {
                 if (HIDFunction.DevicePaths[i].ToString().ToLower().Contains(id))
                     number++;

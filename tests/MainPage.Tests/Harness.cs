@@ -59,7 +59,6 @@ namespace MainPage.Tests
         {
             RX36_3003 window = new RX36_3003("GAMING MOUSE MEMORY WRITER");
             window.Show();
-            Wait(200);
             Until(() => !Timer(window, "StartListDevice").Enabled);
             return window;
         }
