@@ -38,10 +38,10 @@ namespace MainPage
         public static extern int SnxISP_GetDevNum([MarshalAs(UnmanagedType.U2)]ushort VID, ushort PID);
         
         [DllImport("QuasatiaUpdate.dll")]
-        public static extern bool SnxISP_GetDevName([MarshalAs(UnmanagedType.LPStr)]int index, string strName);
+        public static extern bool SnxISP_GetDevName(int index, [MarshalAs(UnmanagedType.LPStr)]System.Text.StringBuilder strName);
 
         [DllImport("QuasatiaUpdate.dll")]
-        public static extern bool SnxISP_SetDevNum([MarshalAs(UnmanagedType.LPStr)]int index);
+        public static extern bool SnxISP_SetDevNum(int index);
 
         [DllImport("QuasatiaUpdate.dll")]
         public static extern void SnxISP_SetXtalEnable([MarshalAs(UnmanagedType.Bool)]bool Result);
