@@ -68,15 +68,10 @@ namespace MainPage
         {
             base.WndProc(ref m);
             //USB 插拔的 Message Number = 537(WM_DEVICECHANGE)
-            if (m.Msg == 0x219)
+            if (m.Msg == Win32Sets.WM_DEVICECHANGE)
             {
                 //USB Message Number
-                IntPtr lf;
-                lf = m.WParam;  //Get the USB Message Number
-                //Convert To Int32 Type
-                int lf_int;
-                lf_int = lf.ToInt32();
-                switch (lf_int)
+                switch (m.WParam.ToInt32())
                 {
                     //Device list changed = DBT_DEVNODES_CHANGED
                     case 0x0007:
