@@ -388,14 +388,12 @@ namespace MainPage
                                 ProgramMsg.Items.Insert(0, "檔案太大");
                                 return;
                             }
-                            byte filebuffer = 0;
                             // The buffer is sized to the exact file length and filled one byte at
                             // a time.
                             Functions.filebtemp = new byte[length];
                             for (int a = 0; a < length; a++)
                             {
-                                filebuffer = reader.ReadByte();
-                                Functions.filebtemp[a] = filebuffer;
+                                Functions.filebtemp[a] = reader.ReadByte();
                             }
                                 reader.Close(); 
                             }
