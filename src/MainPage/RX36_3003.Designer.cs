@@ -62,7 +62,7 @@ namespace MainPage
             this.ProgramMsg.Size = new System.Drawing.Size(481, 68);
             this.ProgramMsg.TabIndex = 0;
             this.ProgramMsg.TabStop = false;
-            this.ProgramMsg.MouseClick += new System.Windows.Forms.MouseEventHandler(this.RX36_3003_MouseEnter);
+            this.ProgramMsg.MouseClick += new System.Windows.Forms.MouseEventHandler(this.RX36_3003_MouseClick);
 
             // DevicePName
             this.DevicePName.BackColor = System.Drawing.Color.Black;
@@ -77,7 +77,7 @@ namespace MainPage
             this.DevicePName.TabIndex = 0;
             this.DevicePName.TabStop = false;
             this.DevicePName.SelectedIndexChanged += new System.EventHandler(this.DevicePName_SelectedIndexChanged);
-            this.DevicePName.MouseClick += new System.Windows.Forms.MouseEventHandler(this.RX36_3003_MouseEnter);
+            this.DevicePName.MouseClick += new System.Windows.Forms.MouseEventHandler(this.RX36_3003_MouseClick);
 
             // label6
             this.label6.Font = new System.Drawing.Font("細明體", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
@@ -110,7 +110,7 @@ namespace MainPage
             this.FWWrite.TabIndex = 52;
             this.FWWrite.Text = "&FirmwareUpdate";
             this.FWWrite.UseVisualStyleBackColor = true;
-            this.FWWrite.Click += new System.EventHandler(this.FWWRITE_Click);
+            this.FWWrite.Click += new System.EventHandler(this.FWWrite_Click);
             this.FWWrite.MouseLeave += new System.EventHandler(this.FWWrite_MouseLeave);
 
             // ProgressBarM
@@ -121,7 +121,7 @@ namespace MainPage
             this.ProgressBarM.Step = 1;
             this.ProgressBarM.Style = System.Windows.Forms.ProgressBarStyle.Continuous;
             this.ProgressBarM.TabIndex = 0;
-            this.ProgressBarM.MouseClick += new System.Windows.Forms.MouseEventHandler(this.RX36_3003_MouseEnter);
+            this.ProgressBarM.MouseClick += new System.Windows.Forms.MouseEventHandler(this.RX36_3003_MouseClick);
 
             // DevicePath
             this.DevicePath.Font = new System.Drawing.Font("細明體", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
@@ -158,8 +158,8 @@ namespace MainPage
             this.Name = "RX36_3003";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "GAMING MOUSE MEMORY WRITER";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainPage_FormClosing);
-            this.Load += new System.EventHandler(this.MouseFeatureReportSample_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.RX36_3003_FormClosing);
+            this.Load += new System.EventHandler(this.RX36_3003_Load);
             this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.RX36_3003_MouseClick);
             this.MouseEnter += new System.EventHandler(this.RX36_3003_MouseEnter);
             this.DeviceInfo.ResumeLayout(false);

@@ -114,7 +114,7 @@ namespace MainPage
         }
  
       
-        private void MainPage_FormClosing(object sendor, FormClosingEventArgs e)
+        private void RX36_3003_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing is refused while the ISP timer runs, so the window is not closed during a
             // flash.
@@ -136,14 +136,14 @@ namespace MainPage
                 e.Cancel = false;
             }
         }
-        private void MouseFeatureReportSample_Load(object sender, EventArgs e)
+        private void RX36_3003_Load(object sender, EventArgs e)
         {
             Process process = Process.GetCurrentProcess();
-            Process[] processs = Process.GetProcessesByName(process.ProcessName);
+            Process[] processes = Process.GetProcessesByName(process.ProcessName);
             Control.CheckForIllegalCrossThreadCalls = false;
             // A second copy, detected by sharing this process name, reports itself and closes
             // without scanning.
-            if (processs.Length > 1)
+            if (processes.Length > 1)
             {
                 MessageBox.Show(this.Text + " Running !",  this.Text, MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
@@ -191,7 +191,7 @@ namespace MainPage
             //~Device Info~// 
             DeviceInfo.Enabled = false;
         }
-        private void FWWRITE_Click(object sender, EventArgs e)
+        private void FWWrite_Click(object sender, EventArgs e)
         {
             closebutton();
             // This fixed sequence of 76 feature writes is sent in order on the UI thread, each
@@ -585,11 +585,6 @@ namespace MainPage
         }
 
         private void FWWrite_MouseLeave(object sender, EventArgs e)
-        {
-            FWWrite.Focus();
-        }
-
-        private void RX36_3003_MouseEnter(object sender, MouseEventArgs e)
         {
             FWWrite.Focus();
         }
