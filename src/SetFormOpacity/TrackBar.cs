@@ -22,7 +22,7 @@ namespace SetFormOpacity
 		private Color dark = Color.FromArgb (0, 20, 255);
 		private bool tracing;
 		private Point lUpPoint;
-		private Point mickeyMouse;
+		private Point dragAnchor;
 		private Color trackerColor1, trackerColor2;
 		public int clientHeight;
 		private int clientWidth;
@@ -183,7 +183,7 @@ namespace SetFormOpacity
 		/// </summary>
 		private void TrackBar_MouseDown (object sender, MouseEventArgs e)
 		{
-			mickeyMouse = e.Location;
+			dragAnchor = e.Location;
 			Rectangle trackerNow = new Rectangle (lUpPoint.X, lUpPoint.Y,
 				                       clientHeight / 4, 2 * clientHeight / 3);
 
@@ -204,10 +204,10 @@ namespace SetFormOpacity
 				// The candidate value is tested before it is applied. If a move would leave the
 				// range, both the value and the anchor stay put, so later moves are measured from
 				// the last accepted point.
-				int x = BarValue + (p.X - mickeyMouse.X);
+				int x = BarValue + (p.X - dragAnchor.X);
 				if (x >= 0 && x <= clientWidth - clientHeight / 2) {
-					BarValue += p.X - mickeyMouse.X;
-					mickeyMouse.X = p.X;
+					BarValue += p.X - dragAnchor.X;
+					dragAnchor.X = p.X;
 
 				}
 				this.Invalidate ();
